@@ -1,0 +1,87 @@
+using System;
+using System.IO;
+using System.Linq;
+using TetrisShape;
+using Xunit;
+
+// Field, Block and MainMenu keep their state in statics, so these tests run one at a time.
+public class TetrisTests
+{
+    static Field NewField()
+    {
+        var field = new Field(new InputHandler());
+        // As MainMenu.SetMenu does before the game starts.
+        MainMenu.globalF = field;
+        Field.scoreCounter = 0;
+        return field;
+    }
+
+    static Shape Landed(Field field, params int[] xy)
+    {
+        var shape = new Shape();
+        shape.AddShape(xy[0], xy[1], xy[2], xy[3], xy[4], xy[5], xy[6], xy[7], ConsoleColor.Gray);
+        field.returnFieldShapeStorage.Add(shape);
+        return shape;
+    }
+
+    /// <summary>Plays until game over with no key pressed; returns what the game printed.</summary>
+    static string Play(Field field)
+    {
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        Console.SetIn(new StringReader(Environment.NewLine));
+        try { field.StartMoveShape(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
+    [Fact]
+    public void PieceFallsToTheFloorThenStopsOnTheLandedPiece()
+    {
+        var field = NewField();
+        field.Move();
+        field.Move();
+
+        var first = field.returnFieldShapeStorage[0].returnBlock;
+        var second = field.returnFieldShapeStorage[1].returnBlock;
+        Assert.Equal(4, first.Count);
+        Assert.Equal(40, first.Max(b => b.Y));
+        Assert.Contains(second, b => first.Any(f => f.X == b.X && f.Y == b.Y + 1));
+        Assert.DoesNotContain(second, b => first.Any(f => f.X == b.X && f.Y == b.Y));
+    }
+
+    [Fact]
+    public void FourFullRowsGoScore700AndShortenTheTick()
+    {
+        var field = NewField();
+        for (int y = 37; y <= 40; y++)
+        {
+            Landed(field, 21, y, 22, y, 23, y, 24, y);
+            Landed(field, 25, y, 26, y, 27, y, 28, y);
+        }
+        Landed(field, 29, 37, 29, 38, 29, 39, 29, 40);
+        Landed(field, 30, 37, 30, 38, 30, 39, 30, 40);
+        var above = Landed(field, 21, 35, 21, 36, 22, 36, 30, 36).returnBlock;
+
+        var output = Play(field);
+
+        Assert.Contains("Total Score : 700", output);
+        Assert.DoesNotContain("Total Score : 1400", output);
+        Assert.Equal(new[] { 39, 40, 40, 40 }, above.Select(b => b.Y));
+        Assert.Equal(400, Block.Speed);
+    }
+
+    [Fact]
+    public void PieceStoppedNearTheTopEndsTheGame()
+    {
+        var field = NewField();
+        for (int x = 21; x <= 30; x += 2)
+            Landed(field, x, 24, x + 1, 24, x, 25, x + 1, 25);
+
+        var output = Play(field);
+
+        Assert.Equal("GAME OVER", output.Trim().Split('\n').Last().Trim());
+        Assert.Equal(6, field.returnFieldShapeStorage.Count);
+    }
+}
