@@ -62,14 +62,14 @@ namespace HelloWorld.RobotFights
 
         public void StartGame(int fieldHeight, int fieldWidth, IEnumerable<Robot> robots, int? blocksCount = null)
         {
-            if (fieldHeight <= 5)
+            if (fieldHeight < 5)
                 throw new ArgumentOutOfRangeException("fieldHeight must be greater than 4");
-            if (fieldWidth <= 5)
+            if (fieldWidth < 5)
                 throw new ArgumentOutOfRangeException("fieldWidth must be greater than 4");
 
             // Robots are added to the field before any blocks or the target exist, so they only
             // avoid each other.
-            if (robots == null && robots.Count() == 0)
+            if (robots == null || robots.Count() == 0)
                 throw new ArgumentException("At least one robot must be passed");
             _userInputHandler.SpeedUp += OnSpeedUpRequest;
             _userInputHandler.SpeedDown += OnSpeedDownRequest;
