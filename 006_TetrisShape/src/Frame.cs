@@ -48,7 +48,7 @@ namespace FrameConstructor
                 Console.Write(symbol);
             }
 
-            for (int y = y1; y <= y2; y++)
+            for (int y = y1 + 1; y < y2; y++)
             {
                 Console.SetCursorPosition(x1, y);
                 Console.Write(symbol);
