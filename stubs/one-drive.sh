@@ -13,7 +13,7 @@ root=$(mktemp -d)
 # Mono counts neither tmpfs nor proc as a drive, so the bind mount at /data is the only one.
 mount -t tmpfs tmpfs "$root"
 for path in /usr/bin/mono /usr/lib/libmono-native.so* /usr/lib/mono /etc/mono /usr/lib/locale \
-    $(ldd /usr/bin/mono /usr/lib/libmono-native.so | grep -o '/[^ :]*'); do
+    $(ldd /usr/bin/mono /usr/lib/libmono-native.so | grep -v ':$' | grep -o '/[^ ]*' | sort -u); do
   mkdir -p "$root$(dirname "$path")"
   cp -rL "$path" "$root$(dirname "$path")/"
 done
