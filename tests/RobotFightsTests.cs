@@ -36,8 +36,9 @@ public class RobotFightsTests
 
         public override void DoStep(Func<int, int, Robot, int> checkIfCellFree)
         {
-            StepTimes.Add(clock.ElapsedMilliseconds);
             OnStep(Positions.Count);
+            // Taken after OnStep, so that the time its key presses take is not counted as pause.
+            StepTimes.Add(clock.ElapsedMilliseconds);
             var here = Tuple.Create(x, y);
             Positions.Add(here);
             if (Positions.Count == 1)
@@ -119,17 +120,18 @@ public class RobotFightsTests
     {
         var keys = new Keys();
         var explorer = new Explorer();
-        // From 100 ms, thirty presses of + stop at 0, then twenty of - make 200 ms; the rest of the
-        // game runs at 0.
+        // After a first step at 100 ms, twenty presses of - make 300 ms, forty of + stop at 0, then
+        // twenty of - make 200 ms, for one step; the rest of the game runs at 0. Ignored + would
+        // make 500 ms, no stop at 0 100 ms.
         explorer.OnStep = step =>
         {
-            if (step == 0) { keys.Press(true, 30); keys.Press(false, 20); }
-            if (step == 1) keys.Press(true, 20);
+            if (step == 1) { keys.Press(false, 20); keys.Press(true, 40); keys.Press(false, 20); }
+            if (step == 3) keys.Press(true, 20);
         };
 
         new GameLogic(keys).StartGame(5, 5, new Robot[] { explorer });
 
-        Assert.InRange(explorer.StepTimes[1] - explorer.StepTimes[0], 200, 290);
+        Assert.InRange(explorer.StepTimes[2] - explorer.StepTimes[1], 200, 490);
     }
 
     [Fact]
