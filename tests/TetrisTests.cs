@@ -7,9 +7,17 @@ using Xunit;
 // Field, Block and MainMenu keep their state in statics, so these tests run one at a time.
 public class TetrisTests
 {
-    static Field NewField()
+    /// <summary>Raises the events that the arrow keys raise.</summary>
+    class Keys : InputHandler
     {
-        var field = new Field(new InputHandler());
+        public void Left() { OnMoveLeft(); }
+        public void Right() { OnMoveRight(); }
+        public void Up() { OnRotate(); }
+    }
+
+    static Field NewField(InputHandler keys = null)
+    {
+        var field = new Field(keys ?? new InputHandler());
         // As MainMenu.SetMenu does before the game starts.
         MainMenu.globalF = field;
         Field.scoreCounter = 0;
@@ -72,16 +80,59 @@ public class TetrisTests
         Assert.Equal(400, Block.Speed);
     }
 
+    /// <summary>Five squares along rows 24 and 25, on which the next piece stops near the top.</summary>
+    static void StackNearTheTop(Field field)
+    {
+        for (int x = 21; x <= 30; x += 2)
+            Landed(field, x, 24, x + 1, 24, x, 25, x + 1, 25);
+    }
+
     [Fact]
     public void PieceStoppedNearTheTopEndsTheGame()
     {
         var field = NewField();
-        for (int x = 21; x <= 30; x += 2)
-            Landed(field, x, 24, x + 1, 24, x, 25, x + 1, 25);
+        StackNearTheTop(field);
 
         var output = Play(field);
 
         Assert.Equal("GAME OVER", output.Trim().Split('\n').Last().Trim());
         Assert.Equal(6, field.returnFieldShapeStorage.Count);
+    }
+
+    [Fact]
+    public void LeftAndRightStopAtTheWallsAndUpTurnsThePiece()
+    {
+        // StartMoveShape attaches the keys to the field; a short game leaves its last piece to them.
+        var keys = new Keys();
+        var field = NewField(keys);
+        StackNearTheTop(field);
+        Play(field);
+        var piece = field.returnFieldShapeStorage.Last();
+        Func<string> cells = () => string.Join(" ", piece.returnBlock.Select(b => b.X + "," + b.Y));
+
+        for (int i = 0; i < 10; i++) keys.Left();
+        Assert.Equal(21, piece.returnBlock.Min(b => b.X));
+        for (int i = 0; i < 10; i++) keys.Right();
+        Assert.Equal(30, piece.returnBlock.Max(b => b.X));
+
+        // The square does not turn; every other piece does, and four turns bring it back.
+        var start = cells();
+        keys.Up();
+        Assert.Equal(piece.ShapeType == "Block", cells() == start);
+        keys.Up(); keys.Up(); keys.Up();
+        Assert.Equal(start, cells());
+
+        // The same for every piece's turn, whichever piece the game gave.
+        foreach (var turn in new Action<Shape>[] { s => s.RotateLine(), s => s.RotateT(), s => s.RotateZigZag(),
+            s => s.RotateZigZagReverse(), s => s.RotateG(), s => s.RotateGReverse() })
+        {
+            piece = new Shape();
+            piece.AddShape(25, 25, 25, 26, 25, 27, 26, 27, ConsoleColor.Gray);
+            start = cells();
+            turn(piece);
+            Assert.NotEqual(start, cells());
+            turn(piece); turn(piece); turn(piece);
+            Assert.Equal(start, cells());
+        }
     }
 }
