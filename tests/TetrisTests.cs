@@ -13,6 +13,7 @@ public class TetrisTests
         public void Left() { OnMoveLeft(); }
         public void Right() { OnMoveRight(); }
         public void Up() { OnRotate(); }
+        public void Down() { OnSpeedUp(); }
     }
 
     static Field NewField(InputHandler keys = null)
@@ -134,5 +135,28 @@ public class TetrisTests
             turn(piece); turn(piece); turn(piece);
             Assert.Equal(start, cells());
         }
+    }
+
+    [Fact]
+    public void DownDropsOnlyTheCurrentPieceAtAnyScore()
+    {
+        var keys = new Keys();
+        var field = NewField(keys);
+        StackNearTheTop(field);
+        Play(field);
+        field.returnFieldShapeStorage.Clear();
+        StackNearTheTop(field);
+        // Each piece stops on the stack at once and scores four rows, 700 points, on its first
+        // tick: 2800 after four.
+        for (int i = 0; i < 4; i++)
+        {
+            Field.scoreCounter = 4;
+            field.Move();
+        }
+
+        keys.Down();
+        Assert.Equal(0, Block.Speed);
+        field.Move();
+        Assert.Equal(100, Block.Speed);
     }
 }

@@ -267,7 +267,7 @@ namespace TetrisShape
 
         /// <summary>
         /// Tick delay in milliseconds drops by 100 for each 500 points, for example 1200 points
-        /// gives 300 ms; from 2500 up the last value stays.
+        /// gives 300 ms; from 2000 up it stays at 100 ms.
         /// </summary>
         public void ChangeSpeed()
         {
@@ -283,7 +283,7 @@ namespace TetrisShape
             else if (rd.TotalScore < 2000)
                 Block.Speed = 200;
 
-            else if (rd.TotalScore < 2500)
+            else
                 Block.Speed = 100;
         }
 
