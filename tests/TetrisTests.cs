@@ -101,20 +101,44 @@ public class TetrisTests
     }
 
     [Fact]
-    public void LeftAndRightStopAtTheWallsAndUpTurnsThePiece()
+    public void LeftAndRightStopAtTheWallsAndLandedBlocksAndUpTurnsThePiece()
     {
-        // StartMoveShape attaches the keys to the field; a short game leaves its last piece to them.
+        // StartMoveShape attaches the keys to the field; a short game leaves its last piece to them,
+        // with no landed blocks, as if it fell in an empty well.
         var keys = new Keys();
         var field = NewField(keys);
         StackNearTheTop(field);
         Play(field);
         var piece = field.returnFieldShapeStorage.Last();
+        field.returnFieldShapeStorage.Clear();
         Func<string> cells = () => string.Join(" ", piece.returnBlock.Select(b => b.X + "," + b.Y));
 
         for (int i = 0; i < 10; i++) keys.Left();
         Assert.Equal(21, piece.returnBlock.Min(b => b.X));
+        var right = piece.returnBlock.OrderBy(b => b.X).Last();
+        var beside = Landed(field, right.X + 1, right.Y, right.X + 1, right.Y, right.X + 1, right.Y, right.X + 1, right.Y);
+        var before = cells();
+        keys.Right();
+        Assert.Equal(before, cells());
+        field.returnFieldShapeStorage.Remove(beside);
         for (int i = 0; i < 10; i++) keys.Right();
         Assert.Equal(30, piece.returnBlock.Max(b => b.X));
+        var left = piece.returnBlock.OrderBy(b => b.X).First();
+        Landed(field, left.X - 1, left.Y, left.X - 1, left.Y, left.X - 1, left.Y, left.X - 1, left.Y);
+        before = cells();
+        keys.Left();
+        Assert.Equal(before, cells());
+        field.returnFieldShapeStorage.Clear();
+
+        // A move that sets the piece on a landed block lands it there; the next step does not sink
+        // it into that block.
+        var low = piece.returnBlock.OrderBy(b => b.X).ThenByDescending(b => b.Y).First();
+        int x = low.X - 1, y = low.Y + 1;
+        Landed(field, x, y, x, y, x, y, x, y);
+        keys.Left();
+        new Block().DoStep(piece);
+        Assert.DoesNotContain(piece.returnBlock, b => b.X == x && b.Y == y);
+        Assert.False(field.IsPositionFree(piece));
 
         // The square does not turn; every other piece does, and four turns bring it back.
         var start = cells();

@@ -39,14 +39,17 @@ namespace TetrisShape
         }
 
         /// <summary>
-        /// Moves every block of the piece down one row, then sleeps for the tick, which sets the
-        /// game pace.
+        /// Moves every block of the piece down one row, unless a move to the side has set it on
+        /// the stack, then sleeps for the tick, which sets the game pace.
         /// </summary>
         public void DoStep(Shape sh)
         {
-            foreach (Block bl in sh.returnBlock)
+            if (MainMenu.globalF.IsPositionFree(sh))
             {
-                bl.Y += 1;
+                foreach (Block bl in sh.returnBlock)
+                {
+                    bl.Y += 1;
+                }
             }
 
             Thread.Sleep(Speed);
@@ -54,7 +57,7 @@ namespace TetrisShape
 
         /// <summary>
         /// Moves the whole piece left only if no block already sits in the leftmost column
-        /// StartX+1, so the piece never splits.
+        /// StartX+1 or next to a landed block, so the piece never splits or overlaps the stack.
         /// </summary>
         public void BlockMoveLeft(Shape sh, Frame fr)
         {
@@ -63,6 +66,14 @@ namespace TetrisShape
             {
                 if (bl.X == (fr.StartX + 1))
                     flag = 1;
+                foreach (Shape landed in MainMenu.globalF.returnFieldShapeStorage)
+                {
+                    foreach (Block other in landed.returnBlock)
+                    {
+                        if (other.X == bl.X - 1 && other.Y == bl.Y)
+                            flag = 1;
+                    }
+                }
             }
 
             if (flag != 1)
@@ -75,7 +86,8 @@ namespace TetrisShape
         }
 
         /// <summary>
-        /// Rightmost column is StartX+10, giving a well ten columns wide.
+        /// Rightmost column is StartX+10, giving a well ten columns wide; a landed block on the
+        /// right stops the move as the wall does.
         /// </summary>
         public void BlockMoveRight(Shape sh, Frame fr)
         {
@@ -84,6 +96,14 @@ namespace TetrisShape
             {
                 if (bl.X == (fr.StartX + 10))
                     flag = 1;
+                foreach (Shape landed in MainMenu.globalF.returnFieldShapeStorage)
+                {
+                    foreach (Block other in landed.returnBlock)
+                    {
+                        if (other.X == bl.X + 1 && other.Y == bl.Y)
+                            flag = 1;
+                    }
+                }
             }
 
             if (flag != 1)
