@@ -7,6 +7,9 @@ namespace RobotsFight.RobotImplementation
 
     public class RandomRobot : Robot
     {
+        // One generator for every robot: generators made within one clock tick share a seed.
+        static readonly Random _random = new Random();
+
         public RandomRobot(string name, ConsoleColor color)
         {
             this._name = name;
@@ -15,10 +18,9 @@ namespace RobotsFight.RobotImplementation
 
         override public void DoStep(Func<int, int, Robot, int> checkEmpty)
         {
-            var rand = new Random();
             // The upper bound is exclusive, so next is 1 to 4 and picks exactly one of the four
             // moves.
-            var next = rand.Next(1, 5);
+            var next = _random.Next(1, 5);
 
             if (next == 1) this.MoveRight(1);
             if (next == 2) this.MoveLeft(1);
