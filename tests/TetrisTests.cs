@@ -4,7 +4,10 @@ using System.Linq;
 using TetrisShape;
 using Xunit;
 
-// Field, Block and MainMenu keep their state in statics, so these tests run one at a time.
+// Field, Block and MainMenu keep their state in statics, and the tests of every program share the
+// console, so all tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 public class TetrisTests
 {
     /// <summary>Raises the events that the arrow keys raise.</summary>
