@@ -167,6 +167,7 @@ public class TetrisTests
     [Fact]
     public void DownDropsOnlyTheCurrentPieceAtAnyScore()
     {
+        // A short game attaches the keys to the field; then a new stack takes the place of its rows.
         var keys = new Keys();
         var field = NewField(keys);
         StackNearTheTop(field);
