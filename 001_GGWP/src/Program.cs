@@ -64,8 +64,6 @@ namespace GGWP
             {
                 if (fExt == ext)
                     result++;
-                else
-                    result = result;
             }
 
             if (result > 0) return true;
