@@ -17,12 +17,12 @@ namespace GGWP
     }
     class Fileee
     {
-        private string name;
+        private string extension;
         private long size;
-        public string Name
+        public string Extension
         {
-            get { return name; }
-            set { name = value; }
+            get { return extension; }
+            set { extension = value; }
         }
         public long Size
         {
@@ -47,9 +47,8 @@ namespace GGWP
             CountANDSize tmp = new CountANDSize();
             foreach (var file in fileee)
             {
-                // Name holds the file extension, so this compares extensions exactly, with case
-                // mattering.
-                if (extension == file.Name)
+                // Compares extensions exactly, with case mattering.
+                if (extension == file.Extension)
                 {
                     tmp._count = tmp._count + 1;
                     tmp._size = tmp._size + file.Size;
@@ -71,7 +70,7 @@ namespace GGWP
         }
         private void GroupByEx1(FileInfo f)
         {
-            fileee.Add(new Fileee() { Name = f.Extension, Size = f.Length });
+            fileee.Add(new Fileee() { Extension = f.Extension, Size = f.Length });
             // Seeding an empty list and then testing membership keeps each extension once,
             // including the very first.
             if (extension.Count == 0) extension.Add(f.Extension);
@@ -88,7 +87,7 @@ namespace GGWP
         {
             // Grouping is by exact extension string; files without an extension form one group
             // with an empty key.
-            var c = fileee.GroupBy(file => file.Name, file => file.Size);
+            var c = fileee.GroupBy(file => file.Extension, file => file.Size);
             foreach (var gg in c)
             {
                 Console.Write(gg.Key);
