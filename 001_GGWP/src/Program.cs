@@ -68,7 +68,7 @@ namespace GGWP
             if (result > 0) return true;
             else return false;
         }
-        private void GroupByEx1(FileInfo f)
+        private void GroupByExtension(FileInfo f)
         {
             fileee.Add(new Fileee() { Extension = f.Extension, Size = f.Length });
             // Seeding an empty list and then testing membership keeps each extension once,
@@ -135,7 +135,7 @@ namespace GGWP
             {
                 foreach (FileInfo f in files)
                 {
-                    GroupByEx1(f);
+                    GroupByExtension(f);
                 }
                 // Subdirectories are only visited when this folder's files could be listed, so a
                 // denied folder hides its whole subtree; GetDirectories itself is not guarded.
