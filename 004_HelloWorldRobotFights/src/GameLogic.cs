@@ -78,7 +78,7 @@ namespace HelloWorld.RobotFights
             Console.SetWindowSize(fieldWidth, fieldHeight);
             foreach (var robot in robots)
             {
-               IntRobotPosition(robot);
+               InitRobotPosition(robot);
             }
             if(blocksCount != null)
             {
@@ -156,7 +156,7 @@ namespace HelloWorld.RobotFights
             } while (IsPositionFree(x, y) != 0);
             _blocks.Add(new Block(x, y));
         }
-        void IntRobotPosition(Robot r)
+        void InitRobotPosition(Robot r)
         {
             int x;
             int y = 0;
