@@ -229,12 +229,10 @@ namespace TetrisShape
             {
                 foreach (Block bl1 in sh1.returnBlock)
                 {
-                    Block bl2 = bl1;
-
                     // Rows above have smaller Y, so adding one moves them down into the cleared
                     // space.
-                    if (bl2.Y < RemoveLine)
-                        bl2.SetY(bl2.Y + 1);
+                    if (bl1.Y < RemoveLine)
+                        bl1.SetY(bl1.Y + 1);
                 }
             }
         }
