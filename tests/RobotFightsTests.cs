@@ -23,11 +23,12 @@ public class RobotFightsTests
 
     /// <summary>
     /// Walks every cell it can reach, depth first, until the game ends. Its first step jumps two
-    /// cells, which the game must undo.
+    /// cells, which the game must undo; then it stands still until step Waits.
     /// </summary>
     class Explorer : Robot
     {
         public Action<int> OnStep = step => { };
+        public int Waits;
         public readonly List<Tuple<int, int>> Positions = new List<Tuple<int, int>>();
         public readonly List<long> StepTimes = new List<long>();
         readonly Stopwatch clock = Stopwatch.StartNew();
@@ -46,6 +47,8 @@ public class RobotFightsTests
                 x += 2;
                 return;
             }
+            if (Positions.Count <= Waits)
+                return;
             visited.Add(here);
             foreach (var next in new[] { Tuple.Create(x + 1, y), Tuple.Create(x - 1, y), Tuple.Create(x, y + 1), Tuple.Create(x, y - 1) })
             {
@@ -119,7 +122,8 @@ public class RobotFightsTests
     public void PlusAndMinusChangeThePauseAfterEachStep()
     {
         var keys = new Keys();
-        var explorer = new Explorer();
+        // Standing still, it cannot reach the target before the step that is timed.
+        var explorer = new Explorer { Waits = 3 };
         // After a first step at 100 ms, twenty presses of - make 300 ms, forty of + stop at 0, then
         // twenty of - make 200 ms, for one step; the rest of the game runs at 0. Ignored + would
         // make 500 ms, no stop at 0 100 ms.
