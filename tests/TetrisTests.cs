@@ -103,15 +103,24 @@ public class TetrisTests
         Assert.Equal(6, field.returnFieldShapeStorage.Count);
     }
 
-    [Fact]
-    public void LeftAndRightStopAtTheWallsAndLandedBlocksAndUpTurnsThePiece()
+    /// <summary>
+    /// StartMoveShape is what attaches the keys to the field, so a short game is played first.
+    /// </summary>
+    static Field FieldWithKeys(Keys keys)
     {
-        // StartMoveShape attaches the keys to the field; a short game leaves its last piece to them,
-        // with no landed blocks, as if it fell in an empty well.
-        var keys = new Keys();
         var field = NewField(keys);
         StackNearTheTop(field);
         Play(field);
+        return field;
+    }
+
+    [Fact]
+    public void LeftAndRightStopAtTheWallsAndLandedBlocksAndUpTurnsThePiece()
+    {
+        // The short game leaves its last piece to the keys, with no landed blocks, as if it fell in
+        // an empty well.
+        var keys = new Keys();
+        var field = FieldWithKeys(keys);
         var piece = field.returnFieldShapeStorage.Last();
         field.returnFieldShapeStorage.Clear();
         Func<string> cells = () => string.Join(" ", piece.returnBlock.Select(b => b.X + "," + b.Y));
@@ -167,11 +176,9 @@ public class TetrisTests
     [Fact]
     public void DownDropsOnlyTheCurrentPieceAtAnyScore()
     {
-        // A short game attaches the keys to the field; then a new stack takes the place of its rows.
+        // A new stack takes the place of the short game's rows.
         var keys = new Keys();
-        var field = NewField(keys);
-        StackNearTheTop(field);
-        Play(field);
+        var field = FieldWithKeys(keys);
         field.returnFieldShapeStorage.Clear();
         StackNearTheTop(field);
         // Each piece stops on the stack at once and scores four rows, 700 points, on its first
